@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TripTester.Model;
 using System.Drawing.Imaging;
 using System.Windows.Interop;
 
